@@ -58,15 +58,18 @@ namespace GalaSoft.Web.Client.Tests
             Assert.DoesNotContain("podcasts most-recent", cut.Markup);
         }
 
-        [Fact]
-        public void AllWithNoYearShowsTheConfiguredYearsList()
+        [Theory]
+        [InlineData("videos", "/videos/all")]
+        [InlineData("presentations", "/presentations/all")]
+        [InlineData("presentations", "/presentations/all/")]
+        public void AllWithNoYearShowsTheConfiguredYearsList(string section, string path)
         {
-            AddSection("videos");
-            Content["/content/videos/2019/2019.html"] = "<p>videos of 2019</p>";
+            AddSection(section);
+            Content[$"/content/{section}/2019/2019.html"] = $"<p>{section} of 2019</p>";
 
-            var cut = Open("/videos/all");
+            var cut = Open(path);
 
-            cut.WaitForAssertion(() => Assert.Contains("videos of 2019", cut.Markup));
+            cut.WaitForAssertion(() => Assert.Contains($"{section} of 2019", cut.Markup));
         }
 
         [Theory]
