@@ -9,23 +9,15 @@ window.branding = {
 window.layout = {
     // Reveals or hides the sidebar, and the overlay (cache) over the main area with it.
     toggleSidebar: function () {
-        var sidebar = document.getElementById("sidebar");
-
-        if (sidebar) {
-            sidebar.classList.toggle("revealed");
-        }
-
+        document.getElementById("sidebar").classList.toggle("revealed");
         layout.checkSidebar();
     },
 
     // After a render, makes the overlay match the sidebar's state.
     checkSidebar: function () {
-        var sidebar = document.getElementById("sidebar");
-        var cache = document.getElementById("cache");
+        var revealed = document.getElementById("sidebar").classList.contains("revealed");
 
-        if (cache) {
-            cache.classList.toggle("revealed", !!sidebar && sidebar.classList.contains("revealed"));
-        }
+        document.getElementById("cache").classList.toggle("revealed", revealed);
     }
 };
 
